@@ -10,7 +10,7 @@ namespace ZenvaBex
     /// </summary>
     public class DateTimeRtf {
 		public DateTime date;
-		public string rtf;
+		public string rtf = "";
 		public ElviviaRichTextEditor editor = null;
 
         protected string GetRtf () {

@@ -131,6 +131,8 @@ namespace ZenvaBex
       
       public  void SetSelectionHeader() {
          editor.label1.Text = GetSelectionHeader();
+         editor.label1.Visible = useHeader;
+         editor.label1.Font = new System.Drawing.Font(headerFontName, headerFontSize);
       }
       
     /// <summary>
