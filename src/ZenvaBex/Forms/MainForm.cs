@@ -171,6 +171,8 @@ namespace ZenvaBex.Forms
             DiaryTabPage page = CurrentPage;
             if (page != null && ConfirmClose(page))
             {
+                // Focus leaves the page first: Mono fails when focus moves on from the last page removed.
+                tabControl1.Focus();
                 tabControl1.TabPages.Remove(page);
                 page.Dispose();
             }
@@ -188,30 +190,31 @@ namespace ZenvaBex.Forms
             page.UpdateRichEditor();
         }
 
+        /// <summary>
+        /// Shows the font dialog preset with the given font; true when a font was chosen.
+        /// </summary>
+        private bool ChooseFont(ref string fontName, ref int fontSize)
+        {
+            fontDialog1.Font = new Font(fontName, fontSize);
+            if (fontDialog1.ShowDialog(this) != DialogResult.OK)
+                return false;
+            fontName = fontDialog1.Font.Name;
+            fontSize = (int)Math.Round(fontDialog1.Font.SizeInPoints);
+            return true;
+        }
+
         private void defaultFontToolStripMenuItem_Click(object sender, EventArgs e)
         {
             DiaryTabPage page = CurrentPage;
-            if (page == null)
-                return;
-            fontDialog1.Font = new Font(page.defaultFontName, page.defaultFontSize);
-            if (fontDialog1.ShowDialog(this) != DialogResult.OK)
-                return;
-            page.defaultFontName = fontDialog1.Font.Name;
-            page.defaultFontSize = (int)Math.Round(fontDialog1.Font.SizeInPoints);
-            SettingsChanged(page);
+            if (page != null && ChooseFont(ref page.defaultFontName, ref page.defaultFontSize))
+                SettingsChanged(page);
         }
 
         private void headerFontToolStripMenuItem_Click(object sender, EventArgs e)
         {
             DiaryTabPage page = CurrentPage;
-            if (page == null)
-                return;
-            fontDialog1.Font = new Font(page.headerFontName, page.headerFontSize);
-            if (fontDialog1.ShowDialog(this) != DialogResult.OK)
-                return;
-            page.headerFontName = fontDialog1.Font.Name;
-            page.headerFontSize = (int)Math.Round(fontDialog1.Font.SizeInPoints);
-            SettingsChanged(page);
+            if (page != null && ChooseFont(ref page.headerFontName, ref page.headerFontSize))
+                SettingsChanged(page);
         }
 
         private void diaryToolStripMenuItem_DropDownOpening(object sender, EventArgs e)
