@@ -92,8 +92,7 @@ namespace ZenvaBex.Forms
             if (saveFileDialog1.ShowDialog(this) != DialogResult.OK)
                 return false;
             page.filename = saveFileDialog1.FileName;
-            page.SaveFile();
-            return !page.IsChanged();
+            return Save(page);
         }
 
         /// <summary>
