@@ -195,16 +195,18 @@ namespace ZenvaBex
             try
             {
                 HttpWebRequest httpWebRequest = (HttpWebRequest)HttpWebRequest.Create(url);
-                HttpWebResponse httpWebResponse = (HttpWebResponse)httpWebRequest.GetResponse();
+                // The response is closed on a failure too, so no connection stays held.
+                using (HttpWebResponse httpWebResponse = (HttpWebResponse)httpWebRequest.GetResponse())
+                {
+                    Stream stream = httpWebResponse.GetResponseStream();
+                    // The image is decoded before the stream is closed; any failure yields null.
+                    Image image = Image.FromStream(stream);
+                    stream.Close();
 
-                Stream stream = httpWebResponse.GetResponseStream();
-                // The image is decoded before the stream is closed; any failure yields null.
-                Image image = Image.FromStream(stream);
-                stream.Close();
+                    httpWebResponse.Close();
 
-                httpWebResponse.Close();
-
-                return image;
+                    return image;
+                }
             }
             catch (Exception)
             { return null; }
@@ -240,6 +242,8 @@ namespace ZenvaBex
                     }
 
                 } while (len > 0);
+                stream.Close();
+                httpWebResponse.Close();
 
                 // Splitting on '\n' with Trim and \r removal handles both LF and CRLF line
                 // endings.

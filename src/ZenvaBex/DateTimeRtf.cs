@@ -29,9 +29,10 @@ namespace ZenvaBex
             if (editor != null) {
                 return editor.richTextBox1.Text;
             } else {
-                RichTextBox rtb = new RichTextBox ();
-                rtb.Rtf = rtf;
-                return rtb.Text;
+                using (RichTextBox rtb = new RichTextBox ()) {
+                    rtb.Rtf = rtf;
+                    return rtb.Text;
+                }
             }
         }
 

@@ -26,7 +26,7 @@ namespace ZenvaBex
       /// 0x400 + 59 = 0x43B; the get and set event-mask messages are used as a pair.
       /// </summary>
       private const int EM_GETEVENTMASK = (WM_USER + 59);
-      private const int EM_SETEVENTMASK = (WM_USER + 61);
+      private const int EM_SETEVENTMASK = (WM_USER + 69);
       
       [DllImport("user32", CharSet=CharSet.Auto)]
       private extern static IntPtr SendMessage(IntPtr hWnd, int msg, int wParam, IntPtr lParam);
@@ -230,6 +230,9 @@ namespace ZenvaBex
       public bool LoadFile() {
          this.placeholder.Controls.Remove(this.editor);
          this.editor = null;
+         foreach (DateTimeRtf item in texts)
+            if (item.editor != null)
+               item.editor.Dispose();
          texts.Clear();
          try {
             // Load the XML
@@ -305,8 +308,8 @@ namespace ZenvaBex
       /// <summary>
       /// Writes to a temporary file beside the diary, then deletes the diary and moves the
       /// temporary file into its place. The diary is therefore only replaced once the new file is
-      /// completely written. On failure the temporary file is removed and the undo state is kept,
-      /// so IsChanged stays true.
+      /// completely written. On failure the temporary file is removed while the diary is still
+      /// there, and the undo state is kept, so IsChanged stays true.
       /// </summary>
       public void SaveFile() {
          string backup = "";
@@ -370,7 +373,8 @@ namespace ZenvaBex
          }
             catch (System.Exception e) {
                try {
-                  if (backup.Length > 0 && File.Exists(backup))
+                  // Once the diary is deleted, the temporary file holds the only copy and stays.
+                  if (backup.Length > 0 && File.Exists(backup) && File.Exists(filename))
                      File.Delete(backup);
                   MessageBox.Show("Saving failed. " + e.Message, "Error");
                } catch (System.Exception e1) { 

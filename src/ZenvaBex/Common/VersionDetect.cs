@@ -35,6 +35,8 @@ namespace ZenvaBex.Common {
 					}
 				}
 				while (count > 0);
+				responseStream.Close ();
+				DetailsResponse.Close ();
 
 				// Line breaks and surrounding spaces are stripped so a reply like "1.2\r\n"
 				// compares equal to "1.2".
