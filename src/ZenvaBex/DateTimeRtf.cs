@@ -54,13 +54,13 @@ namespace ZenvaBex
 			}
 			textNode.AppendChild (dateNode);
 
-			XmlNode	rftNode = doc.CreateElement ("rtf");
+			XmlNode	rtfNode = doc.CreateElement ("rtf");
 			if (cipher) {
-				rftNode.InnerText = Cipher.Encrypt (GetRtf(), password);
+				rtfNode.InnerText = Cipher.Encrypt (GetRtf(), password);
 			} else {
-				rftNode.InnerText = GetRtf();
+				rtfNode.InnerText = GetRtf();
 			}
-			textNode.AppendChild (rftNode);
+			textNode.AppendChild (rtfNode);
 		}
 
         public ElviviaRichTextEditor GetRichTextEditor() {
