@@ -312,7 +312,7 @@ namespace ZenvaBex
       /// there, and the undo state is kept, so IsChanged stays true.
       /// </summary>
       public void SaveFile() {
-         string backup = "";
+         string temporaryFile = "";
          try {
             XmlDocument doc = new XmlDocument();
 
@@ -355,18 +355,18 @@ namespace ZenvaBex
             texts.AppendToXml(doc,rootNode,isCiphered,password);
 
             // "diary.xml" gives "diary.~ebdiary" in the same folder.
-            backup = Path.Combine(Path.GetDirectoryName(filename),Path.GetFileNameWithoutExtension(filename) + ".~ebdiary");
-            if (File.Exists(backup))
-               if (MessageBox.Show("Temporary file " + backup + " has to be removed before saving. Continue?", "ZenvaBex", MessageBoxButtons.YesNo) == DialogResult.Yes)
-                  File.Delete(backup);
+            temporaryFile = Path.Combine(Path.GetDirectoryName(filename),Path.GetFileNameWithoutExtension(filename) + ".~ebdiary");
+            if (File.Exists(temporaryFile))
+               if (MessageBox.Show("Temporary file " + temporaryFile + " has to be removed before saving. Continue?", "ZenvaBex", MessageBoxButtons.YesNo) == DialogResult.Yes)
+                  File.Delete(temporaryFile);
                else
                   return;
 
-            doc.Save(backup);
+            doc.Save(temporaryFile);
             // File.Delete does not throw for a missing file, so the first save of a new diary
             // works.
             File.Delete(filename);
-            File.Move(backup,filename);
+            File.Move(temporaryFile,filename);
             this.Text = filename;
             texts.ClearUndos();
             this.settingsChanged = false;
@@ -374,11 +374,11 @@ namespace ZenvaBex
             catch (System.Exception e) {
                try {
                   // Once the diary is deleted, the temporary file holds the only copy and stays.
-                  if (backup.Length > 0 && File.Exists(backup) && File.Exists(filename))
-                     File.Delete(backup);
+                  if (temporaryFile.Length > 0 && File.Exists(temporaryFile) && File.Exists(filename))
+                     File.Delete(temporaryFile);
                   MessageBox.Show("Saving failed. " + e.Message, "Error");
                } catch (System.Exception e1) { 
-                  MessageBox.Show("Saving failed. " + e1.Message + " Please remove file " + backup + " manually.","Error");
+                  MessageBox.Show("Saving failed. " + e1.Message + " Please remove file " + temporaryFile + " manually.","Error");
                }
        }
       }
