@@ -15,7 +15,7 @@ namespace ZenvaBex.Data
         public DialogResult UpdateCheck
         {
             get { return this.updateCheck; }
-            set { if(value != this.updateCheck) this.updateCheck = value; ; }
+            set { this.updateCheck = value; }
         }
 
         protected static Settings self;
