@@ -226,7 +226,6 @@ namespace ZenvaBex
                 StringBuilder sb = new StringBuilder();
                 byte[] receivedBytes = new byte[8192];
 
-                string lastChunk = null;
                 int len = 0;
 
                 do
@@ -237,8 +236,7 @@ namespace ZenvaBex
                     {
                         // Each chunk is decoded as ASCII, so non-ASCII bytes do not come through
                         // intact.
-                        lastChunk = Encoding.ASCII.GetString(receivedBytes, 0, len);
-                        sb.Append(lastChunk);
+                        sb.Append(Encoding.ASCII.GetString(receivedBytes, 0, len));
                     }
 
                 } while (len > 0);

@@ -22,16 +22,14 @@ namespace ZenvaBex.Common {
 				HttpWebResponse DetailsResponse = (HttpWebResponse) DetailsRequest.GetResponse ();
 				Stream			responseStream = DetailsResponse.GetResponseStream ();
 				StringBuilder	sb = new StringBuilder ();
-				byte[]			RequestedBytes = new byte[8192];
-				string			receivedData = "";
+				byte[]			receivedBytes = new byte[8192];
 				int				count = 0;
 
 				do {
-					count = responseStream.Read (RequestedBytes, 0, RequestedBytes.Length);
+					count = responseStream.Read (receivedBytes, 0, receivedBytes.Length);
 
 					if (count != 0) {
-						receivedData = Encoding.ASCII.GetString (RequestedBytes, 0, count);
-						sb.Append (receivedData);
+						sb.Append (Encoding.ASCII.GetString (receivedBytes, 0, count));
 					}
 				}
 				while (count > 0);
