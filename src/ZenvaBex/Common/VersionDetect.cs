@@ -18,9 +18,9 @@ namespace ZenvaBex.Common {
 			// Any network or read failure leaves availableVersion empty, which suppresses the
 			// update hint.
 			try {
-				HttpWebRequest	DetailsRequest = (HttpWebRequest) WebRequest.Create ("https://www.diary-vendor.example/integration/diary/version.php");
-				HttpWebResponse DetailsResponse = (HttpWebResponse) DetailsRequest.GetResponse ();
-				Stream			responseStream = DetailsResponse.GetResponseStream ();
+				HttpWebRequest	versionRequest = (HttpWebRequest) WebRequest.Create ("https://www.diary-vendor.example/integration/diary/version.php");
+				HttpWebResponse versionResponse = (HttpWebResponse) versionRequest.GetResponse ();
+				Stream			responseStream = versionResponse.GetResponseStream ();
 				StringBuilder	sb = new StringBuilder ();
 				byte[]			receivedBytes = new byte[8192];
 				int				count = 0;
@@ -34,7 +34,7 @@ namespace ZenvaBex.Common {
 				}
 				while (count > 0);
 				responseStream.Close ();
-				DetailsResponse.Close ();
+				versionResponse.Close ();
 
 				// Line breaks and surrounding spaces are stripped so a reply like "1.2\r\n"
 				// compares equal to "1.2".
