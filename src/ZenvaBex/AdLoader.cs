@@ -203,8 +203,6 @@ namespace ZenvaBex
                     Image image = Image.FromStream(stream);
                     stream.Close();
 
-                    httpWebResponse.Close();
-
                     return image;
                 }
             }
